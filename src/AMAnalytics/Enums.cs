@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AMAnalytics
+{
+    /// <summary>
+    /// Parameterless callback type for analytics events.
+    /// </summary>
+    public delegate void EmptyEventHandler();
+}

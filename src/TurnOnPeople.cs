@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TurnOnPeople : MonoBehaviour
+{
+	void Start()
+	{
+	}
+}
