@@ -37,7 +37,7 @@ public class CameraRotator : MonoBehaviour
                 transform.Rotate(axis, -this.Speed * Time.deltaTime);
                 // Euler angles read 0 to 360, so a small negative tilt shows just under 360,
                 // making this a test for passing minus Angle.
-                if(transform.rotation.eulerAngles.x < (360f - Angle))
+                if(transform.rotation.eulerAngles.z < (360f - Angle))
                 {
                     mode = 2;
                 }
@@ -46,21 +46,21 @@ public class CameraRotator : MonoBehaviour
                 transform.Rotate(axis, this.Speed * Time.deltaTime);
                 // The upper-half check keeps values near 360 from counting as a positive tilt past
                 // Angle.
-                if (transform.rotation.eulerAngles.x < 180f)
+                if (transform.rotation.eulerAngles.z < 180f)
                 {
-                    if (transform.rotation.eulerAngles.x > Angle)
+                    if (transform.rotation.eulerAngles.z > Angle)
                     {
                         mode = 3;
                     }
                 }
                 break;
             case 3:
-                if (transform.rotation.eulerAngles.x > 0 && transform.rotation.eulerAngles.x < 180f)
+                if (transform.rotation.eulerAngles.z > 0 && transform.rotation.eulerAngles.z < 180f)
                 {
                     transform.Rotate(axis, -this.Speed * Time.deltaTime);
                 } else
                 {
-                    // Settling stops once x leaves the range above 0 and below 180.
+                    // Settling stops once z leaves the range above 0 and below 180.
                     mode = 4;
                 }
                 break;

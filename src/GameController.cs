@@ -28,7 +28,7 @@ public class GameController : MonoBehaviour
 		    }
 		    else
 		    {
-                _instance = Utils.CreateEmpty().gameObject.AddComponent<GameController>();
+                _instance = Utils.CreateEmpty(null).gameObject.AddComponent<GameController>();
 			    _instance.name = "_GameController";
 		    }
 		    return _instance;

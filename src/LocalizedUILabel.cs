@@ -42,7 +42,7 @@ public class LocalizedUILabel : UILabel {
 				trueTypeFont = font;
 			}
 			// Brackets are removed with the key: "[Play] now" with "Jouer" becomes "Jouer now".
-			localizedString = localizedString.Substring(0, m.Index - 1 - shift) + str + localizedString.Substring(m.Index + m.Length + 1 - shift);
+			localizedString = localizedString.Substring(0, m.Index - 1 + shift) + str + localizedString.Substring(m.Index + m.Length + 1 + shift);
 			shift += str.Length - m.Length - 2;
 		}
 		

@@ -1,0 +1,97 @@
+// The start: plays the host. It lays out the levels and drives the engine loop from typed commands,
+// one a line, printing one line of state after each.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+static class Program
+{
+	const float Dt = 1 / 60f;
+	const string Usage = "commands: frames N | tap X Y | drag DX DY | escape | play | pause | resume | restart | menu | next | throttle V | turn left|right | music on|off | sound on|off | quit";
+
+	static void Main()
+	{
+		Screen.width = 1280;
+		Screen.height = 720;
+		Application.platform = RuntimePlatform.Android;
+		Engine.Levels = new[] { "menu", "level1", "level2" };
+		Engine.LayOut = Levels.LayOut;
+		Application.LoadLevel(0);
+		Console.WriteLine(Usage);
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			if (line.Trim() == "")
+			{
+				continue;
+			}
+			try
+			{
+				Run(line.Trim().Split(' '));
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine(Usage);
+			}
+			Console.WriteLine(State());
+		}
+	}
+
+	static float Arg(string[] words, int i) { return float.Parse(words[i], CultureInfo.InvariantCulture); }
+
+	static void Run(string[] words)
+	{
+		NGameMenu menu = NGameMenu.Instance;
+		switch (words[0])
+		{
+			case "frames": for (int i = 0; i < Arg(words, 1); i++) Engine.Frame(Dt); return;
+			case "tap": Input.AddTouch(Arg(words, 1), Arg(words, 2)); break;
+			case "drag": Input.AddTouch(Screen.width / 2, Screen.height / 2, Arg(words, 1), Arg(words, 2)); break;
+			case "escape": Input.keysDown.Add(KeyCode.Escape); break;
+			case "play": if (NMenu.Instance) Application.LoadLevel(1); return;
+			case "music": UserSettings.MusicEnabled = words[1] == "on"; break;
+			case "sound": UserSettings.SoundEnabled = words[1] == "on"; break;
+			case "pause": case "resume": case "restart": case "menu": case "next":
+				if (!menu)
+				{
+					Console.WriteLine("no level menu here");
+					return;
+				}
+				if (words[0] == "pause") menu.OnPauseButton_Click();
+				if (words[0] == "resume") menu.OnPlayBackButton_Click();
+				if (words[0] == "restart") menu.OnRestartButton_Click();
+				if (words[0] == "menu") menu.OnMenuButton_Click();
+				if (words[0] == "next") menu.OnNextLevelButton_Click();
+				break;
+			case "throttle":
+			case "turn":
+				if (!TrainController.player)
+				{
+					Console.WriteLine("no route train here");
+					return;
+				}
+				if (words[0] == "throttle") TrainController.player.controls.vertical = Arg(words, 1);
+				else TrainController.player.follower.direction = words[1] == "left" ? RouteDirection.Left : RouteDirection.Right;
+				break;
+			default: throw new FormatException();
+		}
+		Engine.Frame(Dt);
+	}
+
+	static string State()
+	{
+		string s = Application.loadedLevelName + " | " + (NGameMenu.Instance ? NGameMenu.Instance.State.ToString() : "main menu")
+			+ " | time scale " + Time.timeScale;
+		Locomotive loco = UnityEngine.Object.FindObjectOfType<Locomotive>();
+		if (loco)
+		{
+			s += " | locomotive " + loco.transform.position + " " + loco.rigidbody.velocity.magnitude.ToString("0.00") + " m/s";
+		}
+		if (TrainController.player)
+		{
+			s += " | train " + TrainController.player.transform.position + " " + TrainController.player.speedometer.text.Replace("\n", " ");
+		}
+		AudioSource music = MusicPlayer.Instance ? MusicPlayer.Instance.GetComponent<AudioSource>() : null;
+		return s + " | music " + (music && music.isPlaying ? music.clip.name : "none");
+	}
+}

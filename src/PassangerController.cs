@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PassangerController : MonoBehaviour
+{
+	public Transform target;
+}
