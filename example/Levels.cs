@@ -1,7 +1,7 @@
 // The levels as their scene files would hold them, laid out in code with the game's own classes.
 using UnityEngine;
 
-static class Levels
+public static class Levels
 {
 	public static void LayOut(string level)
 	{
