@@ -48,7 +48,7 @@ static class Program
 			case "tap": Input.AddTouch(Arg(words, 1), Arg(words, 2)); break;
 			case "drag": Input.AddTouch(Screen.width / 2, Screen.height / 2, Arg(words, 1), Arg(words, 2)); break;
 			case "escape": Input.keysDown.Add(KeyCode.Escape); break;
-			case "play": if (NMenu.Instance) Application.LoadLevel(1); return;
+			case "play": if (NMenu.Instance) Application.LoadLevel(1); break;
 			case "music": UserSettings.MusicEnabled = words[1] == "on"; break;
 			case "sound": UserSettings.SoundEnabled = words[1] == "on"; break;
 			case "pause": case "resume": case "restart": case "menu": case "next":
