@@ -186,7 +186,7 @@ public class EffectsTests : EngineTest
 		Vector3 first = walker.target.position;
 		Assert.True(Mathf.Abs(first.x) <= 5 && Mathf.Abs(first.z) <= 5 && first.y == 0);
 		Frames(20);
-		Assert.True(Vector3.Distance(character.transform.position, first) < first.magnitude - 0.5f);
+		Assert.True(Vector3.Distance(character.transform.position, first) <= System.Math.Max(0, first.magnitude - 0.5f));
 		Frames(40);
 		Assert.NotEqual(first, walker.target.position);
 	}

@@ -17,7 +17,7 @@ public class HelpersTests : EngineTest
 		station.SpawnPassangers();
 		PassangerController[] spawned = Object.FindObjectsOfType<PassangerController>().Where(p => p != station.passangerPrefab).ToArray();
 		Assert.Equal(3, spawned.Length);
-		Assert.All(spawned, p => Assert.True(p.transform.position.x == 1 || p.transform.position.x == 2));
+		Assert.All(spawned, p => Assert.Contains(p.transform.position, station.spawnPoints.Select(s => s.position)));
 		Assert.Equal(3, station.GetNearestDoor().position.x);
 		GameController controller = GameController.Instance;
 		Assert.Equal("_GameController", controller.name);
