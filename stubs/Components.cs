@@ -90,7 +90,7 @@ namespace UnityEngine
 		static bool Overlap(Collider a, Collider b)
 		{
 			Vector3 d = a.transform.position - b.transform.position;
-			Vector3 ea = Vector3.Scale(a.size, a.transform.worldScale) / 2, eb = Vector3.Scale(b.size, b.transform.worldScale) / 2;
+			Vector3 ea = Vector3.Scale(a.size, a.transform.lossyScale) / 2, eb = Vector3.Scale(b.size, b.transform.lossyScale) / 2;
 			return Mathf.Abs(d.x) <= Mathf.Abs(ea.x) + Mathf.Abs(eb.x) && Mathf.Abs(d.y) <= Mathf.Abs(ea.y) + Mathf.Abs(eb.y)
 				&& Mathf.Abs(d.z) <= Mathf.Abs(ea.z) + Mathf.Abs(eb.z);
 		}
