@@ -3,6 +3,16 @@ using UnityEngine;
 using Xunit;
 using State = NGameMenu.NGameMenuState;
 
+/// <summary>Presses a level menu button from inside a frame, as the UI library does, and sees what the menu shows then.</summary>
+public class ButtonPress : MonoBehaviour
+{
+	public System.Action press;
+	public bool loadingShown;
+
+	void Update() { press(); }
+	void LateUpdate() { loadingShown = NGameMenu.Instance.loadingIndicator.activeSelf && Time.timeScale == 0; }
+}
+
 public class MenuTests : EngineTest
 {
 	static NGameMenu LoadLevel(int level)
@@ -95,12 +105,12 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void ButtonsLoadLevelsWhileTheMenuShowsLoading()
 	{
-		float scaleWhileLoading = -1;
-		Engine.LayOut = level => { scaleWhileLoading = Time.timeScale; Levels.LayOut(level); };
 		NGameMenu menu = LoadLevel(1);
 		PlayerPrefs.SetInt("coins", 3);
-		menu.OnRestartButton_Click();
-		Assert.Equal(0, scaleWhileLoading);
+		ButtonPress press = Add<ButtonPress>();
+		press.press = menu.OnRestartButton_Click;
+		Frames(1);
+		Assert.True(press.loadingShown);
 		Assert.Equal("level1", Application.loadedLevelName);
 		Assert.NotSame(menu, NGameMenu.Instance);
 		PlayerPrefs.Reload();
