@@ -277,10 +277,12 @@ public class NGameMenu : MonoBehaviour
         if ( state == NGameMenuState.Normal )
         {
             state = NGameMenuState.Pause;
+            SoundPlayer.TurnLoopSoundsOn( false );
         }
         else if ( state == NGameMenuState.Pause )
         {
             state = NGameMenuState.Normal;
+            SoundPlayer.TurnLoopSoundsOn( true );
         }
         else if ( state == NGameMenuState.Loss || state == NGameMenuState.Win )
         {

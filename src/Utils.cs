@@ -43,9 +43,8 @@ public static class Utils
 		{
 			float distance1 = (position - x.position).sqrMagnitude;
 			float distance2 = (position - y.position).sqrMagnitude;
-			// Squared distances are compared, avoiding a square root; the difference is rounded up
-			// to an integer.
-			return Mathf.CeilToInt(distance1 - distance2);
+			// Squared distances are compared, avoiding a square root.
+			return distance1.CompareTo(distance2);
 		}
 	}
 }

@@ -19,6 +19,8 @@ public class HelpersTests : EngineTest
 		Assert.Equal(3, spawned.Length);
 		Assert.All(spawned, p => Assert.Contains(p.transform.position, station.spawnPoints.Select(s => s.position)));
 		Assert.Equal(3, station.GetNearestDoor().position.x);
+		Add<TrainPassangersHolder>().targets = new List<Transform> { Add<Rigidbody>(100, 0, 0).transform, Add<Rigidbody>(-1, 0, 0).transform };
+		Assert.Equal(-1, station.GetNearestDoor().position.x);
 		GameController controller = GameController.Instance;
 		Assert.Equal("_GameController", controller.name);
 		Frames(1);

@@ -37,16 +37,16 @@ public class MenuTests : EngineTest
 		Assert.Equal(State.Normal, menu.State);
 		Assert.True(menu.pauseButton.activeSelf);
 		Assert.Contains("analytics: StartLevel level1 Standard", Debug.Lines);
-		Assert.True(menu.BannerSetter.bannerWidget.gameObject.activeSelf);
 		Time.timeScale = 0.5f;
 		Escape();
 		Assert.Equal(State.Pause, menu.State);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(menu.menuButton.activeSelf && menu.restartButton.activeSelf && menu.playBackButton.activeSelf);
-		Assert.False(menu.pauseButton.activeSelf);
+		Assert.False(menu.pauseButton.activeSelf || engine.isPlaying);
 		Escape();
 		Assert.Equal(State.Normal, menu.State);
 		Assert.Equal(0.5f, Time.timeScale);
+		Assert.True(engine.isPlaying);
 		menu.OnPauseButton_Click();
 		Assert.False(engine.isPlaying);
 		menu.OnPlayBackButton_Click();

@@ -72,21 +72,22 @@ public class RouteTrainTests : EngineTest
 	public void RoutePointsAreSortedRenamedAndSmoothedOnStart()
 	{
 		Route route = Add<Route>();
-		foreach (float z in new float[] { 0, 30, 10, 40, 20 })
+		foreach (float z in new float[] { 0, 3, 1, 4, 2 })
 		{
 			new GameObject("p").transform.parent = route.transform;
-			route.transform.GetChild(route.transform.childCount - 1).position = new Vector3(z == 20 ? 5 : 0, 0, z);
+			route.transform.GetChild(route.transform.childCount - 1).position = new Vector3(z == 2 ? 0.5f : 0, 0, z);
 		}
 		route.GetPoints();
 		route.SortPoints();
-		Assert.Equal(new float[] { 0, 10, 20, 30, 40 }, route.points.Select(p => p.position.z));
+		Assert.Equal(new float[] { 0, 1, 2, 3, 4 }, route.points.Select(p => p.position.z));
 		Assert.Equal(new[] { "0", "1", "2", "3", "4" }, route.points.Select(p => p.name));
+		Transform second = route.points[1];
 		route.smoothOnStart = true;
 		Frames(1);
 		Assert.Equal(9, route.points.Count);
 		Assert.Equal("8", route.points[8].name);
-		Assert.Equal(40, route.points[8].position.z);
-		Assert.Equal(Utils.CatmullRom(Vector3.zero, new Vector3(0, 0, 5), new Vector3(0, 0, 10), new Vector3(2.5f, 0, 15), 0.5f), route.points[1].position);
+		Assert.Same(second, route.points[2]);
+		Assert.Equal(new Vector3(-0.015625f, 0, 0.75f), route.points[1].position);
 	}
 
 	[Fact]
