@@ -111,7 +111,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class MeshFilter : Component { }
 
-	public enum LightShadows { None, Hard, Soft }
+	public enum LightShadows { None, Hard }
 
 	public class Light : Behaviour
 	{

@@ -142,7 +142,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(LightShadows.None, Find<TurnOffShadows>().light.shadows);
 		light.GetComponent<LightController>().toWhite = false;
 		Frames(1, 0.5f);
-		Assert.True(light.color.g < 0.9f);
+		Assert.Equal(0.4375f, light.color.g, 3);
 		control.OnPress();
 		Assert.Equal(Vector3.one, button.transform.localScale);
 		control.OnRelease();

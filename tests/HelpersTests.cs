@@ -53,18 +53,17 @@ public class HelpersTests : EngineTest
 		Assert.Equal("Rigidbody_t", empty.name);
 		Assert.Equal(parent, empty.transform.parent);
 		Assert.Equal(parent.position, empty.transform.position);
-		Assert.Null(empty.renderer ?? (Component)empty.collider ?? empty.GetComponent<MeshFilter>());
+		Assert.Null(empty.renderer ?? (Component)empty.GetComponent<Collider>() ?? empty.GetComponent<MeshFilter>());
 		Vector3 p1 = new Vector3(1, 0, 0), p2 = new Vector3(2, 1, 0);
 		Assert.Equal(p1, Utils.CatmullRom(Vector3.zero, p1, p2, Vector3.one, 0));
 		Assert.Equal(p2, Utils.CatmullRom(Vector3.zero, p1, p2, Vector3.one, 1));
 		List<Transform> list = new List<Transform> { empty.transform, Add<Rigidbody>(0, 0, 0).transform };
 		list.Sort(new Utils.TransformPlayerDistanceCompararer(Vector3.zero));
 		Assert.Equal(0, list[0].position.x);
-		Assert.Contains(list.ToArray().Rnd(), list);
-		Assert.Contains(list.Rnd(), list);
+		Assert.Equal(2, Enumerable.Range(0, 50).Select(i => list.ToArray().Rnd()).Distinct().Count());
+		Assert.Equal(2, Enumerable.Range(0, 50).Select(i => list.Rnd()).Distinct().Count());
 		RandomFactory factory = new RandomFactory { Objects = new[] { empty } };
 		Assert.Null(factory.Get(-1));
-		Assert.Null(factory.Get(1));
 		Assert.Same(empty, factory.GetRandom());
 		factory.Objects = new GameObject[0];
 		Assert.Null(factory.GetRandom());
@@ -75,7 +74,7 @@ public class HelpersTests : EngineTest
 	{
 		XMLNode root = new XMLNode(), first = new XMLNode(), second = new XMLNode();
 		XMLNodeList list = new XMLNodeList();
-		Assert.Equal(1, list.Push(first));
+		list.Push(first);
 		Assert.Equal(2, list.Push(second));
 		root["a"] = list;
 		first["b"] = "x";

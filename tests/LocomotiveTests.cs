@@ -149,10 +149,10 @@ public class LocomotiveTests : EngineTest
 	{
 		BoxCollider other = Add<BoxCollider>(0, 0, 50);
 		ColliderControll control = Add<BoxCollider>(0, 0, 0).gameObject.AddComponent<ColliderControll>();
-		control.collider.isTrigger = true;
+		control.GetComponent<Collider>().isTrigger = true;
 		control.other = other;
 		GroundColController disabler = Add<BoxCollider>(20, 0, 0).gameObject.AddComponent<GroundColController>();
-		disabler.collider.isTrigger = true;
+		disabler.GetComponent<Collider>().isTrigger = true;
 		disabler.isDisabler = true;
 		disabler.GroundCol = Add<BoxCollider>(0, 0, 80);
 		BoxCollider body = Add<BoxCollider>(0, 0, 0, "Player");

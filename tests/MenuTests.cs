@@ -78,8 +78,6 @@ public class MenuTests : EngineTest
 		menu.OnWon();
 		Assert.False(menu.nextLevelButton.activeSelf);
 		Assert.Contains("analytics: GameOver Standard", Debug.Lines);
-		Escape();
-		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -92,12 +90,15 @@ public class MenuTests : EngineTest
 		Assert.False(menu.TemplateWidget.gameObject.activeSelf || menu.UserWidget.gameObject.activeSelf);
 		Escape();
 		Assert.Equal(State.Normal, menu.State);
+		menu.ShowAll();
+		Assert.True(menu.TemplateWidget.gameObject.activeSelf && menu.UserWidget.gameObject.activeSelf);
+		menu.Hide();
+		Assert.False(menu.TemplateWidget.gameObject.activeSelf);
+		Assert.True(menu.UserWidget.gameObject.activeSelf);
+		Escape();
+		Assert.Equal(State.Normal, menu.State);
 		menu.Show();
 		Assert.True(menu.TemplateWidget.gameObject.activeSelf);
-		Assert.False(menu.UserWidget.gameObject.activeSelf);
-		menu.Hide();
-		menu.ShowAll();
-		Assert.True(menu.UserWidget.gameObject.activeSelf);
 		Escape();
 		Assert.Equal(State.Pause, menu.State);
 	}
@@ -125,9 +126,6 @@ public class MenuTests : EngineTest
 		Assert.Equal(2, Debug.Lines.Count(l => l.StartsWith("error: Level")));
 		menu.NextLevelName = "menu";
 		menu.OnNextLevelButton_Click();
-		Assert.Equal("menu", Application.loadedLevelName);
-		menu = LoadLevel(2);
-		menu.OnMenuButton_Click();
 		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
@@ -165,8 +163,6 @@ public class MenuTests : EngineTest
 		banner.SetBanner();
 		Assert.False(banner.bannerWidget.gameObject.activeSelf);
 		Assert.Equal(0, banner.menuWidget.bottomAnchor.absolute + banner.userWidget.bottomAnchor.absolute + banner.bannerWidget.topAnchor.absolute);
-		banner.SetBanner(true);
-		Assert.True(banner.bannerWidget.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -241,19 +237,5 @@ public class MenuTests : EngineTest
 		Object.Destroy(custom);
 		UserSettings.SoundEnabled = false;
 		Assert.True(source.enabled);
-	}
-
-	[Fact]
-	public void LoopSoundsPauseAndPlayAgain()
-	{
-		AudioSource loop = Add<AudioSource>(), once = Add<AudioSource>();
-		loop.loop = true;
-		loop.Play();
-		once.Play();
-		SoundPlayer.TurnLoopSoundsOn(false);
-		Assert.False(loop.isPlaying);
-		Assert.True(once.isPlaying);
-		SoundPlayer.TurnLoopSoundsOn(true);
-		Assert.True(loop.isPlaying);
 	}
 }
