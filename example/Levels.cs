@@ -40,7 +40,7 @@ public static class Levels
 		Obj("Title").AddComponent<LocalizedUILabel>().text = "[Play] [Exit]";
 	}
 
-	/// <summary>A UI root with the level menu, its buttons and labels, and the banner.</summary>
+	/// <summary>A UI root with the level menu beside the widgets; its buttons and labels sit in TemplateWidget.</summary>
 	static void LevelUI()
 	{
 		GameObject root = Obj("UI Root");
@@ -48,27 +48,27 @@ public static class Levels
 		UIWidget template = Obj("TemplateWidget", root).AddComponent<UIWidget>();
 		UIWidget user = Obj("UserWidget", root).AddComponent<UIWidget>();
 		UIWidget banner = Obj("BannerWidget", root).AddComponent<UIWidget>();
-		GameObject menu = Obj("Level Menu", template.gameObject);
-		NGameMenu m = menu.AddComponent<NGameMenu>();
-		menu.AddComponent<CustomCode.CustomResourcesManager>();
-		BannerSetup bs = menu.AddComponent<BannerSetup>();
+		GameObject widget = template.gameObject;
+		NGameMenu m = Obj("Level Menu", root).AddComponent<NGameMenu>();
+		m.gameObject.AddComponent<CustomCode.CustomResourcesManager>();
+		BannerSetup bs = m.gameObject.AddComponent<BannerSetup>();
 		bs.menuWidget = template;
 		bs.bannerWidget = banner;
 		bs.userWidget = user;
 		bs.uiRoot = uiRoot;
-		m.pauseButton = Obj("PauseButton", menu).AddComponent<UISprite>().gameObject;
-		m.menuButton = Obj("MenuButton", menu).AddComponent<UISprite>().gameObject;
-		m.restartButton = Obj("RestartButton", menu).AddComponent<UISprite>().gameObject;
-		m.playBackButton = Obj("PlayBackButton", menu).AddComponent<UISprite>().gameObject;
-		m.nextLevelButton = Obj("NextLevelButton", menu).AddComponent<UISprite>().gameObject;
-		m.buttonBGSprite = Obj("ButtonBG", menu).AddComponent<UISprite>().gameObject;
-		m.loadingLabel = Label(menu, "LoadingLabel", "[Loading]");
-		m.winLabel = Label(menu, "WinLabel", "[Win]");
-		m.lossLabel = Label(menu, "LossLabel", "[Loss]");
-		m.loadingIndicator = Obj("LoadingIndicator", menu).AddComponent<LoadingIndicator>().gameObject;
+		m.pauseButton = Obj("PauseButton", widget).AddComponent<UISprite>().gameObject;
+		m.menuButton = Obj("MenuButton", widget).AddComponent<UISprite>().gameObject;
+		m.restartButton = Obj("RestartButton", widget).AddComponent<UISprite>().gameObject;
+		m.playBackButton = Obj("PlayBackButton", widget).AddComponent<UISprite>().gameObject;
+		m.nextLevelButton = Obj("NextLevelButton", widget).AddComponent<UISprite>().gameObject;
+		m.buttonBGSprite = Obj("ButtonBG", widget).AddComponent<UISprite>().gameObject;
+		m.loadingLabel = Label(widget, "LoadingLabel", "[Loading]");
+		m.winLabel = Label(widget, "WinLabel", "[Win]");
+		m.lossLabel = Label(widget, "LossLabel", "[Loss]");
+		m.loadingIndicator = Obj("LoadingIndicator", widget).AddComponent<LoadingIndicator>().gameObject;
 		m.loadingIndicator.GetComponent<LoadingIndicator>().speed = 180;
-		m.controlWidget = Obj("ControlWidget", menu);
-		m.notifyWidget = Obj("NotifyWidget", menu);
+		m.controlWidget = Obj("ControlWidget", widget);
+		m.notifyWidget = Obj("NotifyWidget", widget);
 	}
 
 	static GameObject Label(GameObject parent, string name, string keys)
@@ -100,7 +100,7 @@ public static class Levels
 
 		Locomotive l = loco.AddComponent<Locomotive>();
 		l.maxSpeed = 20;
-		l.maxAccel = 600;
+		l.maxAccel = 1500;
 		l.accelIncrease = 300;
 		l.brake = 1;
 		l.wagons = new[] { wagon.transform };
@@ -109,6 +109,8 @@ public static class Levels
 		ground.CenterOfMass = loco.transform;
 
 		CameraController cc = Obj("Main Camera", null, 0, 5, -10).AddComponent<CameraController>();
+		// The camera rides with the locomotive, so the cab view stays at the cab.
+		cc.transform.parent = loco.transform;
 		cc.gameObject.AddComponent<Camera>();
 		cc.tp = loco.transform;
 		cc.fp = Obj("Cab View", loco, 0, 0.5f, 0).transform;

@@ -7,7 +7,7 @@ using UnityEngine;
 static class Program
 {
 	const float Dt = 1 / 60f;
-	const string Usage = "commands: frames N | tap X Y | drag DX DY | escape | play | pause | resume | restart | menu | next | throttle V | turn left|right | music on|off | sound on|off | quit";
+	const string Usage = "commands: frames N | tap X Y | drag DX DY | escape | play | pause | resume | restart | menu | next | throttle V | turn left|right | camera | music on|off | sound on|off | quit";
 
 	static void Main()
 	{
@@ -57,6 +57,13 @@ static class Program
 					Console.WriteLine("no level menu here");
 					return;
 				}
+				GameObject button = words[0] == "pause" ? menu.pauseButton : words[0] == "resume" ? menu.playBackButton
+					: words[0] == "restart" ? menu.restartButton : words[0] == "menu" ? menu.menuButton : menu.nextLevelButton;
+				if (!button.activeInHierarchy)
+				{
+					Console.WriteLine("no " + words[0] + " button shown");
+					return;
+				}
 				if (words[0] == "pause") menu.OnPauseButton_Click();
 				if (words[0] == "resume") menu.OnPlayBackButton_Click();
 				if (words[0] == "restart") menu.OnRestartButton_Click();
@@ -65,13 +72,16 @@ static class Program
 				break;
 			case "throttle":
 			case "turn":
+			case "camera":
 				if (!TrainController.player)
 				{
 					Console.WriteLine("no route train here");
 					return;
 				}
 				if (words[0] == "throttle") TrainController.player.controls.vertical = Arg(words, 1);
-				else TrainController.player.follower.direction = words[1] == "left" ? RouteDirection.Left : RouteDirection.Right;
+				else if (words[0] == "camera") TrainController.player.controls.SwitchCamera();
+				else if (words[1] == "left" || words[1] == "right") TrainController.player.follower.direction = words[1] == "left" ? RouteDirection.Left : RouteDirection.Right;
+				else throw new FormatException();
 				break;
 			default: throw new FormatException();
 		}
@@ -85,11 +95,15 @@ static class Program
 		Locomotive loco = UnityEngine.Object.FindObjectOfType<Locomotive>();
 		if (loco)
 		{
-			s += " | locomotive " + loco.transform.position + " " + loco.rigidbody.velocity.magnitude.ToString("0.00") + " m/s";
+			s += " | locomotive " + loco.transform.position + " " + loco.rigidbody.velocity.magnitude.ToString("0.00") + " m/s"
+				+ ", accel " + loco.maxSpeedMult.ToString("0.00") + " brake " + loco.brake.ToString("0.00") + (loco.boost ? ", boost" : "")
+				+ (loco.revers ? ", reverse" : "") + (loco.cc.kabina.enabled ? ", cab view" : ", outside view")
+				+ (UnityEngine.Object.FindObjectOfType<Arrow>().collider1.enabled ? ", switch 1" : ", switch 2");
 		}
 		if (TrainController.player)
 		{
-			s += " | train " + TrainController.player.transform.position + " " + TrainController.player.speedometer.text.Replace("\n", " ");
+			s += " | train " + TrainController.player.transform.position + " " + TrainController.player.speedometer.text.Replace("\n", " ")
+				+ (TrainController.player.controls.camInside.gameObject.activeSelf ? ", cab view" : ", outside view");
 		}
 		AudioSource music = MusicPlayer.Instance ? MusicPlayer.Instance.GetComponent<AudioSource>() : null;
 		return s + " | music " + (music && music.isPlaying ? music.clip.name : "none");

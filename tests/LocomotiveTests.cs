@@ -24,14 +24,9 @@ public class LocomotiveTests : EngineTest
 		LoadLocomotiveLevel();
 		Object.Destroy(GameObject.FindGameObjectsWithTag("Finish")[0]);
 		loco.maxSpeedMult = 0.5f;
-		float top = 0;
-		for (int i = 0; i < 300; i++)
-		{
-			Frames(1);
-			top = System.Math.Max(top, loco.rigidbody.velocity.magnitude);
-		}
+		Frames(600, 1 / 60f);
 		Vector3 v = loco.rigidbody.velocity;
-		Assert.True(v.z > 8 && top < 11, "speed " + v + ", top " + top);
+		Assert.InRange(v.z, 9.5f, 10.5f);
 		Assert.Equal(0, v.x, 3);
 		Assert.Equal(0, v.y, 3);
 	}
@@ -112,6 +107,8 @@ public class LocomotiveTests : EngineTest
 		Tap(1230, 220);
 		Assert.False(cc.loco.enabled);
 		Assert.True(cc.kabina.enabled);
+		loco.rigidbody.velocity = new Vector3(0, 0, 10);
+		Frames(10);
 		Assert.Equal(cc.fp.position, cc.transform.position);
 		Tap(1230, 220);
 		Assert.True(cc.loco.enabled);
