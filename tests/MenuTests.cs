@@ -33,7 +33,8 @@ public class MenuTests : EngineTest
 	{
 		Add<AMAnalytics.EventManager>();
 		NGameMenu menu = LoadLevel(1);
-		AudioSource engine = Find<CustomAudioSource>().audio;
+		AudioSource engine = Find<CustomAudioSource>().audio, once = Add<AudioSource>();
+		once.Play();
 		Assert.Equal(State.Normal, menu.State);
 		Assert.True(menu.pauseButton.activeSelf);
 		Assert.Contains("analytics: StartLevel level1 Standard", Debug.Lines);
@@ -42,7 +43,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(State.Pause, menu.State);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(menu.menuButton.activeSelf && menu.restartButton.activeSelf && menu.playBackButton.activeSelf);
-		Assert.False(menu.pauseButton.activeSelf || engine.isPlaying);
+		Assert.False(menu.pauseButton.activeSelf || engine.isPlaying || !once.isPlaying);
 		Escape();
 		Assert.Equal(State.Normal, menu.State);
 		Assert.Equal(0.5f, Time.timeScale);
