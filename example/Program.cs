@@ -1,6 +1,7 @@
 // The start: plays the host. It lays out the levels and drives the engine loop from typed commands,
 // one a line, printing one line of state after each.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -57,18 +58,16 @@ static class Program
 					Console.WriteLine("no level menu here");
 					return;
 				}
-				GameObject button = words[0] == "pause" ? menu.pauseButton : words[0] == "resume" ? menu.playBackButton
-					: words[0] == "restart" ? menu.restartButton : words[0] == "menu" ? menu.menuButton : menu.nextLevelButton;
+				var (button, press) = new Dictionary<string, (GameObject, Action)> {
+					["pause"] = (menu.pauseButton, menu.OnPauseButton_Click), ["resume"] = (menu.playBackButton, menu.OnPlayBackButton_Click),
+					["restart"] = (menu.restartButton, menu.OnRestartButton_Click), ["menu"] = (menu.menuButton, menu.OnMenuButton_Click),
+					["next"] = (menu.nextLevelButton, menu.OnNextLevelButton_Click) }[words[0]];
 				if (!button.activeInHierarchy)
 				{
 					Console.WriteLine("no " + words[0] + " button shown");
 					return;
 				}
-				if (words[0] == "pause") menu.OnPauseButton_Click();
-				if (words[0] == "resume") menu.OnPlayBackButton_Click();
-				if (words[0] == "restart") menu.OnRestartButton_Click();
-				if (words[0] == "menu") menu.OnMenuButton_Click();
-				if (words[0] == "next") menu.OnNextLevelButton_Click();
+				press();
 				break;
 			case "throttle":
 			case "turn":
