@@ -12,6 +12,6 @@ public class LoadingIndicator : MonoBehaviour {
 
 	void Update () {
 		// speed is in degrees per second.
-		tform.Rotate (tform.forward, Time.deltaTime * speed, Space.Self);
+		tform.Rotate (Vector3.forward, Time.deltaTime * speed, Space.Self);
 	}
 }

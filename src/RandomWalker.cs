@@ -45,6 +45,6 @@ public class RandomWalker : MonoBehaviour
 	private void OnDrawGizmos ()
 	{
 		Gizmos.color = Color.white;
-		Gizmos.DrawWireCube(center, size);
+		Gizmos.DrawWireCube(center, size * 2f);
 	}
 }

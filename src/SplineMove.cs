@@ -90,11 +90,10 @@ public class SplineMove : MonoBehaviour
             if (start.position != startPos)
             {
                 startPos = start.position;
+                changeBezier();
             }
         }
 
-        // The curve is rebuilt only when the target moves; a moving start alone keeps the old
-        // curve until the target moves too.
         if (targetPos != targetLastPosition)
         {
             changeBezier();
@@ -103,15 +102,11 @@ public class SplineMove : MonoBehaviour
 
         if (isPreviewEnabled)
         {
-            // Spheres are repositioned only on target movement, so a freshly shown preview keeps
-            // its old positions until the target moves.
-            if (targetPos != targetLastPosition)
+            // Spheres follow the curve every frame while the preview is shown.
+            for (int i = 0; i < spheres.Length; i++)
             {
-                for (int i = 0; i < spheres.Length; i++)
-                {
-                    // Integer division: with 40 spheres t = i*0.1/4, running from 0 to 0.975.
-                    spheres[i].transform.position = curve.GetPoint((float)(i*0.1f/(spheres.Length/10)));
-                }
+                // With 40 spheres t = i*0.1/4, running from 0 to 0.975.
+                spheres[i].transform.position = curve.GetPoint((float)(i*0.1f/(spheres.Length/10f)));
             }
             // The last target position is updated only while the preview is shown.
             if (target != null)
