@@ -128,14 +128,12 @@ public class NGameMenu : MonoBehaviour
     public bool IsStandalone
     {
         get {
-            bool standalone = Application.platform == RuntimePlatform.WindowsEditor ||
-                              Application.platform == RuntimePlatform.WindowsPlayer ||
-                              Application.platform == RuntimePlatform.OSXEditor ||
-                              Application.platform == RuntimePlatform.OSXPlayer ||
-                              Application.platform == RuntimePlatform.OSXWebPlayer ||
-                              Application.platform == RuntimePlatform.WindowsWebPlayer;
-            
-            return standalone;
+            return Application.platform == RuntimePlatform.WindowsEditor ||
+                   Application.platform == RuntimePlatform.WindowsPlayer ||
+                   Application.platform == RuntimePlatform.OSXEditor ||
+                   Application.platform == RuntimePlatform.OSXPlayer ||
+                   Application.platform == RuntimePlatform.OSXWebPlayer ||
+                   Application.platform == RuntimePlatform.WindowsWebPlayer;
         }
     }
     
@@ -185,7 +183,7 @@ public class NGameMenu : MonoBehaviour
             }
         }
 
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // This writes the field directly, so the CanStreamedLevelBeLoaded check is skipped. On the
         // last level the index equals levelCount.
@@ -292,7 +290,7 @@ public class NGameMenu : MonoBehaviour
     
     void ShowNormal ()
     {
-        DisableAllControls( enabled: true );
+        DisableAllControls( disable: true );
         
         if ( showPauseButton ) 
         {
@@ -304,7 +302,7 @@ public class NGameMenu : MonoBehaviour
     
     void ShowPause ()
     {
-        DisableAllControls( enabled: true );
+        DisableAllControls( disable: true );
         
         menuButton.SetActive( true );
         restartButton.SetActive( true );
@@ -316,7 +314,7 @@ public class NGameMenu : MonoBehaviour
     
     void ShowWin ()
     {
-        DisableAllControls( enabled: true );
+        DisableAllControls( disable: true );
 		 
         menuButton.SetActive( true );
 		
@@ -341,7 +339,7 @@ public class NGameMenu : MonoBehaviour
     
     void ShowLoss ()
     {
-        DisableAllControls( enabled: true );
+        DisableAllControls( disable: true );
 		
         menuButton.SetActive( true );
 		 
@@ -356,34 +354,34 @@ public class NGameMenu : MonoBehaviour
     
     void ShowLoading ()
     {
-        DisableAllControls( enabled: true );
+        DisableAllControls( disable: true );
         loadingIndicator.SetActive( true );
     }
     
     /// <summary>
-    /// The parameter is inverted: true turns every control off and false turns them all on.
+    /// True turns every control off and false turns them all on.
     /// </summary>
-    void DisableAllControls ( bool enabled = true )
+    void DisableAllControls ( bool disable = true )
     {
         if ( showPauseButton )
         {
-            pauseButton.SetActive( !enabled );
+            pauseButton.SetActive( !disable );
         }
         else
         {
             pauseButton.SetActive( false );
         }
 
-        menuButton.SetActive( !enabled );
-        restartButton.SetActive( !enabled );
-        playBackButton.SetActive( !enabled );
-        winLabel.SetActive( !enabled );
-        nextLevelButton.SetActive( !enabled );
-        lossLabel.SetActive( !enabled );
-        loadingIndicator.SetActive( !enabled );
-        controlWidget.SetActive( !enabled );
-        notifyWidget.SetActive( !enabled );
-        buttonBGSprite.SetActive( !enabled );
+        menuButton.SetActive( !disable );
+        restartButton.SetActive( !disable );
+        playBackButton.SetActive( !disable );
+        winLabel.SetActive( !disable );
+        nextLevelButton.SetActive( !disable );
+        lossLabel.SetActive( !disable );
+        loadingIndicator.SetActive( !disable );
+        controlWidget.SetActive( !disable );
+        notifyWidget.SetActive( !disable );
+        buttonBGSprite.SetActive( !disable );
     }
     
     /// <summary>
@@ -516,7 +514,7 @@ public class NGameMenu : MonoBehaviour
     }
     
     /// <summary>
-    /// Only hides only template widget
+    /// Hides only the template widget
     /// </summary>
     public void Hide ()
     {
