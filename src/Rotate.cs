@@ -4,9 +4,6 @@ using UnityEngine;
 /// Draws a dial needle rotated between minAngle and maxAngle from currentValue, in edit mode too.
 /// </summary>
 [ExecuteInEditMode]
-/// <summary>
-/// Rotate.
-/// </summary>
 public class Rotate : MonoBehaviour
 {
     // Value from 0 to 1 to set where the rotating object must be.

@@ -16,6 +16,6 @@ public class RotateAroundScript : MonoBehaviour
     void Update()
     {
         // Speed is in degrees per second around RotatePoint.
-        transform.RotateAround(RotatePoint.position,RotateVector,Speed * Time.deltaTime);;
+        transform.RotateAround(RotatePoint.position,RotateVector,Speed * Time.deltaTime);
     }
 }

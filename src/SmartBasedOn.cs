@@ -23,12 +23,12 @@ public class SmartBasedOn : MonoBehaviour {
         {
             // Landscape (width greater than height) locks the ratio to height; portrait or square
             // screens leave it free.
-            UIWidget.AspectRatioSource assectRatioSource = Screen.width > Screen.height ?
+            UIWidget.AspectRatioSource aspectRatioSource = Screen.width > Screen.height ?
                 UIWidget.AspectRatioSource.BasedOnHeight : UIWidget.AspectRatioSource.Free;
 
             // Assigned only on change, so the widget is not touched every frame.
-            if (targetWidget.keepAspectRatio != assectRatioSource)
-                targetWidget.keepAspectRatio = assectRatioSource;
+            if (targetWidget.keepAspectRatio != aspectRatioSource)
+                targetWidget.keepAspectRatio = aspectRatioSource;
         }
     }
 }

@@ -106,7 +106,7 @@ public class SplineMove : MonoBehaviour
             for (int i = 0; i < spheres.Length; i++)
             {
                 // With 40 spheres t = i*0.1/4, running from 0 to 0.975.
-                spheres[i].transform.position = curve.GetPoint((float)(i*0.1f/(spheres.Length/10f)));
+                spheres[i].transform.position = curve.GetPoint(i*0.1f/(spheres.Length/10f));
             }
             // The last target position is updated only while the preview is shown.
             if (target != null)
@@ -123,11 +123,10 @@ public class SplineMove : MonoBehaviour
     void changeBezier()
     {
         Vector3 baseLine = targetPos - transform.position;
-        // center1 is the midpoint between this object and the target.
-        Vector3 center1 = Vector3.MoveTowards(transform.position, targetPos, baseLine.magnitude / 2);
+        Vector3 midpoint = Vector3.MoveTowards(transform.position, targetPos, baseLine.magnitude / 2);
         // The control point rises half the base length above that midpoint; with a 10-unit base it
         // sits 5 units up.
-        center = center1 + Vector3.up * baseLine.magnitude / 2;
+        center = midpoint + Vector3.up * baseLine.magnitude / 2;
 
         curve = new Bezier3(startPos, center, targetPos);
     }

@@ -43,12 +43,12 @@ public class TrainController : MonoBehaviour
 		}
 		else
 		{
-			float tempSpeed = speed;
+			float previousSpeed = speed;
 			speed = Mathf.Lerp(speed, maxSpeed * controls.vertical, Time.deltaTime * acceleration);
 			// When slowing, the drop is doubled: 10 lerping to 9 becomes 8.
-			if (tempSpeed > speed)
+			if (previousSpeed > speed)
 			{
-				speed -= (tempSpeed - speed);
+				speed -= (previousSpeed - speed);
 			}
 			if (speedometer)
 			{
@@ -60,11 +60,10 @@ public class TrainController : MonoBehaviour
 		follower.damper = maxSpeed / 5;
 		angularSpeed = speed / 10;
 		Quaternion newRotation = Quaternion.LookRotation(target.position - transform.position);
-		Quaternion rot = Quaternion.Lerp(transform.rotation, newRotation, Time.deltaTime * angularSpeed);
-		transform.rotation = rot;
-		Vector3 dir = transform.position + (transform.forward * speed * Time.deltaTime);
+		transform.rotation = Quaternion.Lerp(transform.rotation, newRotation, Time.deltaTime * angularSpeed);
+		Vector3 nextPosition = transform.position + (transform.forward * speed * Time.deltaTime);
 		// Height is held at the starting Y.
-		dir.y = fixedY;
-		rigidbody.MovePosition(dir);
+		nextPosition.y = fixedY;
+		rigidbody.MovePosition(nextPosition);
 	}
 }

@@ -47,7 +47,7 @@ public class XMLNode : Hashtable
             object child = parent[parts[i]];
             if (child is ArrayList)
             {
-                nodes = (XMLNodeList)(child as ArrayList);
+                nodes = (XMLNodeList)child;
                 fromArray = true;
             }
             else

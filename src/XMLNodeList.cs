@@ -6,9 +6,8 @@ public class XMLNodeList : ArrayList
 
     public XMLNode Pop()
     {
-        XMLNode item = null;
         // Throws on an empty list, since index -1 is out of range.
-        item = (XMLNode)this[Count - 1];
+        XMLNode item = (XMLNode)this[Count - 1];
         // Remove takes the first equal item, which is the last one only when there are no
         // duplicates.
         this.Remove(item);
