@@ -20,18 +20,18 @@ public class NGameMenu : MonoBehaviour
 
     public bool CustomUI;
 
-    private NGameMenuState st;
+    private NGameMenuState _state;
     /// <summary>
     /// Setting the state always resets every control first, so each Show method only turns on what
     /// its screen needs.
     /// </summary>
     private NGameMenuState state
     {
-        get { return st; }
+        get { return _state; }
         set
         {
-            st = value;
-            switch (st) 
+            _state = value;
+            switch (_state) 
             {
                 // Normal restores the scale saved on entering Pause. It stays at 1 if the game
                 // never paused, so a game sped up or slowed down in Normal returns at 1.
